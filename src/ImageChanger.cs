@@ -10,8 +10,7 @@ public class ImageChanger : ALRORIOSingleton<ImageChanger> {
     private int current = -1;
  
     /// <summary>
-    /// Advances the texture index every changePeriod seconds, wrapping to 0; an empty textures
-    /// array resets it to 0 each tick.
+    /// Shows the next texture on every target each changePeriod seconds, wrapping to the first.
     /// </summary>
     void Update () {
         if (Time.time > nextActionTime ) {
@@ -21,6 +20,10 @@ public class ImageChanger : ALRORIOSingleton<ImageChanger> {
  
             if (++current >= textures.Length) {
                 current = 0;
+            }
+
+            foreach (GameObject target in targets) {
+                target.renderer.material.mainTexture = textures[current];
             }
  
  

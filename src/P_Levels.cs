@@ -126,6 +126,7 @@ public class P_Levels : ALRORIOSingleton<P_Levels>
         levelsPlayed += 1;
         // CurrentLevelCnt is 1-based and must be set before this call.
         _mapData.LoadLevel(CurrentLevelCnt);
+        ParkingChecker.I.CurrentParkingRequired = CurrentLevelGui.ParkingType;
         Menu.Instance.Activate("HUD");
         MinuteCounter.I.canCount = true;
         // Disabling then enabling clears the car's inputs and resets the camera before play

@@ -18,7 +18,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
         Normal      //General park
     }
 
-    [Tooltip("This is the type of parking required, right now it is not implemented anymore but might be in the future")]
+    [Tooltip("This is the type of parking required, P_Levels sets it from the level's ParkingType when the level loads")]
     public TypeOfParking CurrentParkingRequired;
 
     [Tooltip("Only for trailer type required")]
@@ -116,6 +116,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
             {
                 ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(false);
             }
+            ALRORIOSingleton<VehicleSelection>.I.currentVehicleIndex = 0;
             ALRORIOSingleton<VehicleSelection>.I.SelectVehicle();
             ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<Player_Health>().ResetHealth();
             ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().StopCar();
@@ -124,8 +125,6 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
             ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().reverseValue = 0;
             ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].transform.Find("Audio").gameObject.SetActive(true);
             ALRORIOSingleton<GameManager>.I.EnablePlayer();
-
-            ALRORIOSingleton<VehicleSelection>.I.currentVehicleIndex = 0;
 
             if (fadeOutOnPickup)
             {
