@@ -100,6 +100,7 @@ public static class Program
         {
             text += string.Format(CultureInfo.InvariantCulture, " alpha {0:F2}", go.renderer.material.color.a);
             if (go.renderer.material.mainTexture) text += " texture " + go.renderer.material.mainTexture.name;
+            if (!go.renderer.enabled) text += " hidden";
         }
         Console.WriteLine(text);
     }

@@ -15,8 +15,8 @@ public static class Scenes
     {
         // First, so that its Start has the vehicle's references ready for the others' Start.
         Make("ReferenceManager").AddComponent<ReferenceManager>();
-        GameObject truck = Vehicle("Truck", 0);
-        GameObject car = Vehicle("Car", -10);
+        GameObject truck = Vehicle("Truck", -10);
+        GameObject car = Vehicle("Car", -20);
 
         GameObject camera = Make("MainCamera");
         camera.tag = "MainCamera";
