@@ -16,7 +16,7 @@ public static class Scenes
         // First, so that its Start has the vehicle's references ready for the others' Start.
         Make("ReferenceManager").AddComponent<ReferenceManager>();
         GameObject truck = Vehicle("Truck", -10);
-        GameObject car = Vehicle("Car", -20);
+        GameObject car = Vehicle("Car", -30);
 
         GameObject camera = Make("MainCamera");
         camera.tag = "MainCamera";
