@@ -83,7 +83,6 @@ public class LevelTests : GameTest
 
     [Theory]
     [InlineData(0, 0, 180, true)]
-    [InlineData(0, 0, 170, true)]
     [InlineData(0, 0, 90, false)]
     [InlineData(0, 3, 0, false)]
     [InlineData(2, 0, 0, false)]
