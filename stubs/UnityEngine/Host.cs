@@ -179,10 +179,11 @@ namespace UnityEngine
             GameObject mover = a.rigidbody ? a : b, other = mover == a ? b : a;
             Vector3 relative = mover.rigidbody.velocity - (other.rigidbody ? other.rigidbody.velocity : Vector3.zero);
             mover.rigidbody.velocity = Vector3.zero;
-            if (before.ContainsKey(mover)) mover.transform.position = before[mover];
+            mover.transform.position = before[mover];
             touching.Remove(pair);
-            Message(a, "OnCollisionEnter", new Collision { relativeVelocity = relative, gameObject = b });
-            Message(b, "OnCollisionEnter", new Collision { relativeVelocity = relative, gameObject = a });
+            Collision collision = new Collision { relativeVelocity = relative };
+            Message(a, "OnCollisionEnter", collision);
+            Message(b, "OnCollisionEnter", collision);
         }
 
         static void Message(GameObject o, string method, object arg)

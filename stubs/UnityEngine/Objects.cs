@@ -173,7 +173,6 @@ namespace UnityEngine
     public class Collision
     {
         public Vector3 relativeVelocity;
-        public GameObject gameObject;
     }
 
     public class Renderer : Component
