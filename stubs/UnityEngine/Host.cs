@@ -155,35 +155,34 @@ namespace UnityEngine
                 before[o] = o.transform.position;
                 o.transform.position += o.rigidbody.velocity * Time.deltaTime;
             }
-            List<GameObject> boxes = Objects.Where(o => o.activeInHierarchy && o.GetComponent<BoxCollider>() && o.GetComponent<BoxCollider>().enabled).ToList();
+            List<BoxCollider> boxes = Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<BoxCollider>()).Where(c => c && c.enabled).ToList();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
-                    GameObject a = boxes[i], b = boxes[j];
-                    if (Root(a) == Root(b) || (!a.rigidbody && !b.rigidbody)) continue;
-                    Tuple<GameObject, GameObject> pair = Tuple.Create(a, b);
+                    BoxCollider a = boxes[i], b = boxes[j];
+                    if (Root(a.gameObject) == Root(b.gameObject) || (!a.rigidbody && !b.rigidbody)) continue;
+                    Tuple<GameObject, GameObject> pair = Tuple.Create(a.gameObject, b.gameObject);
                     if (!Overlap(a, b)) touching.Remove(pair);
                     else if (touching.Add(pair)) Contact(a, b, pair, before);
                 }
         }
 
-        static void Contact(GameObject a, GameObject b, Tuple<GameObject, GameObject> pair, Dictionary<GameObject, Vector3> before)
+        static void Contact(BoxCollider a, BoxCollider b, Tuple<GameObject, GameObject> pair, Dictionary<GameObject, Vector3> before)
         {
-            BoxCollider ca = a.GetComponent<BoxCollider>(), cb = b.GetComponent<BoxCollider>();
-            if (ca.isTrigger || cb.isTrigger)
+            if (a.isTrigger || b.isTrigger)
             {
-                Message(a, "OnTriggerEnter", cb);
-                Message(b, "OnTriggerEnter", ca);
+                Message(a.gameObject, "OnTriggerEnter", b);
+                Message(b.gameObject, "OnTriggerEnter", a);
                 return;
             }
-            GameObject mover = a.rigidbody ? a : b, other = mover == a ? b : a;
+            GameObject mover = a.rigidbody ? a.gameObject : b.gameObject, other = mover == a.gameObject ? b.gameObject : a.gameObject;
             Vector3 relative = mover.rigidbody.velocity - (other.rigidbody ? other.rigidbody.velocity : Vector3.zero);
             mover.rigidbody.velocity = Vector3.zero;
             mover.transform.position = before[mover];
             touching.Remove(pair);
             Collision collision = new Collision { relativeVelocity = relative };
-            Message(a, "OnCollisionEnter", collision);
-            Message(b, "OnCollisionEnter", collision);
+            Message(a.gameObject, "OnCollisionEnter", collision);
+            Message(b.gameObject, "OnCollisionEnter", collision);
         }
 
         static void Message(GameObject o, string method, object arg)
@@ -199,10 +198,10 @@ namespace UnityEngine
             return t;
         }
 
-        static bool Overlap(GameObject a, GameObject b)
+        static bool Overlap(BoxCollider a, BoxCollider b)
         {
             Vector3 d = a.transform.position - b.transform.position;
-            Vector3 s = (a.GetComponent<BoxCollider>().size + b.GetComponent<BoxCollider>().size) / 2;
+            Vector3 s = (a.size + b.size) / 2;
             return Math.Abs(d.x) < s.x && Math.Abs(d.y) < s.y && Math.Abs(d.z) < s.z;
         }
     }
