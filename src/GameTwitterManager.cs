@@ -53,8 +53,10 @@ public class GameTwitterManager : ALRORIOSingleton<GameTwitterManager>
 
 		if( this.PostImage && image)
 		{
-			Application.CaptureScreenshot(screenshotFilename);
 			var path1 = Application.persistentDataPath + "/"+screenshotFilename;
+			// An earlier capture's file is removed first, so that it is never posted in place of this one.
+			File.Delete(path1);
+			Application.CaptureScreenshot(screenshotFilename);
 
 			// The capture may not be on disk yet, so a missing file falls back to a text-only
 			// post.

@@ -45,7 +45,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Sharing_SignedOutShowsTheSignIn_SignedInPostsTheText_WithTheScreenshotWhenAsked()
+    public void Sharing_SignedOutShowsTheSignIn_SignedInPostsTheText_NeverWithAnEarlierScreenshot()
     {
         Start();
         string signedOut = Run("send GameTwitterManager Post");
@@ -54,10 +54,16 @@ public class StartTests : GameTest
 
         Assert.Contains("posted: Check out this fancy game", Run("send GameTwitterManager Post"));
 
-        GameTwitterManager.I.Post("Parked!", true);
+        // The screenshot is written at the end of the frame: the second post must not take the first's.
         string image = Path.Combine(Application.persistentDataPath, GameTwitterManager.screenshotFilename);
-        Assert.Contains("posted: Parked! with image " + image, Run());
-        Assert.True(File.Exists(image));
+        foreach (string text in new[] { "Parked!", "Parked again!" })
+        {
+            GameTwitterManager.I.Post(text, true);
+            string posted = Run("wait 0.1");
+            Assert.Contains("posted: " + text, posted);
+            Assert.DoesNotContain("with image", posted);
+            Assert.True(File.Exists(image));
+        }
     }
 
     [Fact]

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -20,6 +21,7 @@ namespace UnityEngine
         /// <summary>A click in GUI coordinates, taken by the first GUI.Button that it lies in.</summary>
         public static Vector2? Click;
         public static string PendingScene;
+        public static string PendingScreenshot;
 
         class Routine
         {
@@ -66,6 +68,12 @@ namespace UnityEngine
             GUI.color = Color.white;
             Send(live, "OnGUI");
             Click = null;
+            if (PendingScreenshot != null)
+            {
+                Directory.CreateDirectory(Application.persistentDataPath);
+                File.WriteAllBytes(Path.Combine(Application.persistentDataPath, PendingScreenshot), new byte[0]);
+                PendingScreenshot = null;
+            }
             if (PendingScene != null) LoadScene(PendingScene);
         }
 

@@ -85,12 +85,9 @@ namespace UnityEngine
         /// <summary>Loads a scene the host registered, once the current frame is over.</summary>
         public static void LoadLevel(string name) { Host.PendingScene = name; }
 
-        /// <summary>No renderer here: writes a blank placeholder file in place of the picture.</summary>
-        public static void CaptureScreenshot(string filename)
-        {
-            Directory.CreateDirectory(persistentDataPath);
-            File.WriteAllBytes(Path.Combine(persistentDataPath, filename), new byte[0]);
-        }
+        /// <summary>No renderer here: at the end of the frame, when Unity takes the picture, writes a
+        /// blank placeholder file in its place.</summary>
+        public static void CaptureScreenshot(string filename) { Host.PendingScreenshot = filename; }
     }
 
     public static class Debug
