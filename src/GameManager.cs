@@ -134,14 +134,14 @@ public class GameManager : ALRORIOSingleton<GameManager>
 
     public void DisablePlayer()
     {
-        // Only the flag set is guarded; StopCar below still dereferences carControl and throws if
-        // it is null.
+        // With no car control yet, the error is logged and the car is left alone.
         if (ReferenceManager.I.carControl)
             ReferenceManager.I.carControl.readUserInput = false;
         else
             Debug.LogError("We dont have the car control script to be able to turn it off");
 		MinuteCounter.I.enabled = false;
-        ReferenceManager.I.carControl.StopCar();
+        if (ReferenceManager.I.carControl)
+            ReferenceManager.I.carControl.StopCar();
         CamSmoothFollow.I.reset = true;
     }
     public void EnablePlayer()

@@ -50,7 +50,7 @@ public class PlatformDependantManager : MonoBehaviour {
 	{
 		foreach(GameObject go in logos)
 		{
-			go.SetActive(true);
+			go.SetActive(false);
 		}
 	}
 }

@@ -19,7 +19,7 @@ public class PushNotificationManager : MonoBehaviour {
 			// not rethrown.
 			using (AndroidJavaClass jclass = new AndroidJavaClass("com.sam.push_notification.GcmController"))
             {
-				AndroidJavaObject jobj = jclass.CallStatic<AndroidJavaObject>("instance");
+				using (AndroidJavaObject jobj = jclass.CallStatic<AndroidJavaObject>("instance")) { }
             }
         }
         catch (UnityException x)

@@ -58,6 +58,11 @@ public class LevelTests : GameTest
         Run("wait 0.1");
         Assert.False(truck.transform.Find("Audio").GetChild(1).gameObject.activeSelf);
         Assert.False(Find("ArrowMesh").renderer.enabled, "hidden while input is off");
+
+        ReferenceManager.I.carControl = null;
+        GameManager.I.DisablePlayer();
+        Assert.Contains("[error] We dont have the car control script", Run());
+        Assert.True(CamSmoothFollow.I.reset);
     }
 
     [Fact]
