@@ -136,12 +136,13 @@ public class GameManager : ALRORIOSingleton<GameManager>
     {
         // With no car control yet, the error is logged and the car is left alone.
         if (ReferenceManager.I.carControl)
+        {
             ReferenceManager.I.carControl.readUserInput = false;
+            ReferenceManager.I.carControl.StopCar();
+        }
         else
             Debug.LogError("We dont have the car control script to be able to turn it off");
 		MinuteCounter.I.enabled = false;
-        if (ReferenceManager.I.carControl)
-            ReferenceManager.I.carControl.StopCar();
         CamSmoothFollow.I.reset = true;
     }
     public void EnablePlayer()
