@@ -70,7 +70,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
         {
 			// pickupPlayerItem must be assigned. Its name is used to find the child of the same
 			// name under the current player, searching depth-first.
-			pickupPlayerItem = FindChild( ALRORIOSingleton<ReferenceManager>.I.player.gameObject.transform, pickupPlayerItem.name );
+			pickupPlayerItem = FindChild( ReferenceManager.I.player.gameObject.transform, pickupPlayerItem.name );
 
             FadeItem(pickupItem, false, true, crossFadeOnPickup);
             FadeItem(pickupPlayerItem, true, true, crossFadeOnPickup);
@@ -87,7 +87,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
 			trailerHingeJoint.hingeJoint.connectedBody = null;
 			trailerHingeLimiter.SetActive(true);
 			
-			ALRORIOSingleton<TrailerColisionDetection>.I.colided = false;
+			TrailerColisionDetection.I.colided = false;
 			
 			if (fadeOutOnPickup)
 			{
@@ -97,34 +97,34 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
         else if (CurrentParkingRequired == TypeOfParking.Takeover)
         {
             //Reset to truck
-            ALRORIOSingleton<GameManager>.I.DisablePlayer();
+            GameManager.I.DisablePlayer();
 
             // Parks vehicle 1 with the handbrake on and no input or audio, then reselects vehicle
             // 0 between DisablePlayer and EnablePlayer. The indices 0 and 1 are fixed here.
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarVisuals>().enabled = true;
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarVisuals>().enabled = false;
+            VehicleSelection.I.PlayableVehicles[0].GetComponent<CarVisuals>().enabled = true;
+            VehicleSelection.I.PlayableVehicles[1].GetComponent<CarVisuals>().enabled = false;
 
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<Player_Health>().ResetHealth();
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarControl>().StopCar();
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarControl>().handbrakeInput = 1f;
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].rigidbody.velocity = Vector3.zero;
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarControl>().forwardValue = 0;
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarControl>().reverseValue = 0;
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("Audio").gameObject.SetActive(false);
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarControl>().readUserInput = false;
-            if (ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart"))
+            VehicleSelection.I.PlayableVehicles[1].GetComponent<Player_Health>().ResetHealth();
+            VehicleSelection.I.PlayableVehicles[1].GetComponent<CarControl>().StopCar();
+            VehicleSelection.I.PlayableVehicles[1].GetComponent<CarControl>().handbrakeInput = 1f;
+            VehicleSelection.I.PlayableVehicles[1].rigidbody.velocity = Vector3.zero;
+            VehicleSelection.I.PlayableVehicles[1].GetComponent<CarControl>().forwardValue = 0;
+            VehicleSelection.I.PlayableVehicles[1].GetComponent<CarControl>().reverseValue = 0;
+            VehicleSelection.I.PlayableVehicles[1].transform.Find("Audio").gameObject.SetActive(false);
+            VehicleSelection.I.PlayableVehicles[1].GetComponent<CarControl>().readUserInput = false;
+            if (VehicleSelection.I.PlayableVehicles[1].transform.Find("AudioStart"))
             {
-                ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(false);
+                VehicleSelection.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(false);
             }
-            ALRORIOSingleton<VehicleSelection>.I.currentVehicleIndex = 0;
-            ALRORIOSingleton<VehicleSelection>.I.SelectVehicle();
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<Player_Health>().ResetHealth();
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().StopCar();
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].rigidbody.velocity = Vector3.zero;
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().forwardValue = 0;
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().reverseValue = 0;
-            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].transform.Find("Audio").gameObject.SetActive(true);
-            ALRORIOSingleton<GameManager>.I.EnablePlayer();
+            VehicleSelection.I.currentVehicleIndex = 0;
+            VehicleSelection.I.SelectVehicle();
+            VehicleSelection.I.PlayableVehicles[0].GetComponent<Player_Health>().ResetHealth();
+            VehicleSelection.I.PlayableVehicles[0].GetComponent<CarControl>().StopCar();
+            VehicleSelection.I.PlayableVehicles[0].rigidbody.velocity = Vector3.zero;
+            VehicleSelection.I.PlayableVehicles[0].GetComponent<CarControl>().forwardValue = 0;
+            VehicleSelection.I.PlayableVehicles[0].GetComponent<CarControl>().reverseValue = 0;
+            VehicleSelection.I.PlayableVehicles[0].transform.Find("Audio").gameObject.SetActive(true);
+            GameManager.I.EnablePlayer();
 
             if (fadeOutOnPickup)
             {
@@ -160,7 +160,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
             return ret.gameObject;
         foreach (Transform child in parent)
         {
-            var retx = this.FindChild(child, name);
+            var retx = FindChild(child, name);
             if (retx)
                 return retx;
         }
@@ -173,7 +173,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
     /// </summary>
     void Update()
     {
-        if (ALRORIOSingleton<ReferenceManager>.I.carControl.enabled)
+        if (ReferenceManager.I.carControl.enabled)
         {
             CheckParking();
         }
@@ -181,7 +181,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
 
     void CheckParking()
     {
-        if (ALRORIOSingleton<ReferenceManager>.I.playerHealth.fire.activeSelf)  //dont let player park if they are on fire
+        if (ReferenceManager.I.playerHealth.fire.activeSelf)  //dont let player park if they are on fire
         {
             return;
         }
@@ -194,7 +194,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
             {
                 // On a Trailer level, stopping at the spot is not enough: the trailer's trigger
                 // must also have been hit.
-                if (CurrentParkingRequired == TypeOfParking.Trailer && !ALRORIOSingleton<TrailerColisionDetection>.I.colided)
+                if (CurrentParkingRequired == TypeOfParking.Trailer && !TrailerColisionDetection.I.colided)
                 {
                     return;
                 }
@@ -204,42 +204,42 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
                     {
                         // Hitches the trailer to the player's rigidbody, and turns the limiter
                         // off.
-                        trailerHingeJoint.hingeJoint.connectedBody = ALRORIOSingleton<ReferenceManager>.I.player.rigidbody;
+                        trailerHingeJoint.hingeJoint.connectedBody = ReferenceManager.I.player.rigidbody;
                         trailerHingeLimiter.SetActive(false);
                     }
                     else if (CurrentParkingRequired == TypeOfParking.Takeover)
                     {
                         //swap vehicles
-                        ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarVisuals>().enabled = false;
+                        VehicleSelection.I.PlayableVehicles[0].GetComponent<CarVisuals>().enabled = false;
                         // Vehicle 0 is stopped with the handbrake on and its input off before
                         // vehicle 1 takes over.
-                        ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().readUserInput = false;
-                        ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().StopCar();
+                        VehicleSelection.I.PlayableVehicles[0].GetComponent<CarControl>().readUserInput = false;
+                        VehicleSelection.I.PlayableVehicles[0].GetComponent<CarControl>().StopCar();
 
-                        ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().handbrakeInput = 1f;
-                        ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].rigidbody.velocity = Vector3.zero;
-                        ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().forwardValue = 0;
-                        ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().reverseValue = 0;
-                        ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[0].transform.Find("Audio").gameObject.SetActive(false);
+                        VehicleSelection.I.PlayableVehicles[0].GetComponent<CarControl>().handbrakeInput = 1f;
+                        VehicleSelection.I.PlayableVehicles[0].rigidbody.velocity = Vector3.zero;
+                        VehicleSelection.I.PlayableVehicles[0].GetComponent<CarControl>().forwardValue = 0;
+                        VehicleSelection.I.PlayableVehicles[0].GetComponent<CarControl>().reverseValue = 0;
+                        VehicleSelection.I.PlayableVehicles[0].transform.Find("Audio").gameObject.SetActive(false);
                         
-                        ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarVisuals>().enabled = true;
-                        ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("Audio").gameObject.SetActive(true);
-                        if (ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart"))
+                        VehicleSelection.I.PlayableVehicles[1].GetComponent<CarVisuals>().enabled = true;
+                        VehicleSelection.I.PlayableVehicles[1].transform.Find("Audio").gameObject.SetActive(true);
+                        if (VehicleSelection.I.PlayableVehicles[1].transform.Find("AudioStart"))
                         {
-                            ALRORIOSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(true);
+                            VehicleSelection.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(true);
                         }
 
                         // The index is set before SelectVehicle so that vehicle 1 is the one
                         // selected. The camera switch comes after it so that SelectedVehicle
                         // already points to the new vehicle.
-                        ALRORIOSingleton<VehicleSelection>.I.currentVehicleIndex = 1;
-                        ALRORIOSingleton<VehicleSelection>.I.SelectVehicle();
+                        VehicleSelection.I.currentVehicleIndex = 1;
+                        VehicleSelection.I.SelectVehicle();
 
                        
 
-                        ALRORIOSingleton<CamSmoothFollow>.I.SwitchTarget(ALRORIOSingleton<VehicleSelection>.I.SelectedVehicle.GetComponent<Transform>(), true);
+                        CamSmoothFollow.I.SwitchTarget(VehicleSelection.I.SelectedVehicle.GetComponent<Transform>(), true);
 
-                        ALRORIOSingleton<ReferenceManager>.I.carControl.readUserInput = true;
+                        ReferenceManager.I.carControl.readUserInput = true;
                     }
                     else
                     {
@@ -254,7 +254,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
                         FadeItem(TargetPickupSpot.I.gameObject.transform.FindChild("Image").gameObject, true,false, fadeOutOnPickup);
                     }
 
-                    StartCoroutine(ALRORIOSingleton<GameManager>.I.OnPickup());
+                    StartCoroutine(GameManager.I.OnPickup());
                     // Set last, so this branch runs once per reset.
                     pickedUp = true;
                 }
@@ -271,7 +271,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
                 FadeItem(deliverItem, false, false, crossFadeOnPickup);
                 FadeItem(pickupPlayerItem, true, false, crossFadeOnPickup);
             }
-            ALRORIOSingleton<GameManager>.I.OnPark();
+            GameManager.I.OnPark();
         }
     }
 
@@ -337,16 +337,16 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker> {
     bool CheckSpot(Transform t)
     {
         //Get Angle
-        _angle = Vector3.Angle(t.forward, ALRORIOSingleton<ReferenceManager>.I.player.transform.forward);
+        _angle = Vector3.Angle(t.forward, ReferenceManager.I.player.transform.forward);
 
         //Get Distance
-        _distance = Vector3.Distance(ALRORIOSingleton<ReferenceManager>.I.player.transform.position, t.position);
+        _distance = Vector3.Distance(ReferenceManager.I.player.transform.position, t.position);
 
         if (_distance < _distThreshold)
         {
             if (_angle < _angleThreshold || Mathf.Abs(_angle - 180) < _angleThreshold)
             {
-                if (ALRORIOSingleton<ReferenceManager>.I.player.rigidbody.velocity.magnitude < 1)
+                if (ReferenceManager.I.player.rigidbody.velocity.magnitude < 1)
                 {
                     return true;
                 }
