@@ -39,7 +39,7 @@ public class ScoreSystem : MonoBehaviour {
     public void ScoreWorkOutNew()
     {
         timeTaken = MinuteCounter.I.timer;
-        totalScore = (int)startingScore - (int)timeTaken * (UnityEngine.Random.Range(10, 15));
+        totalScore = (int)startingScore - (int)timeTaken * Random.Range(10, 15);
 
         CalculateEndOfRoundScore(totalScore);
         ScoreScreen.I.UpdateGUI();
